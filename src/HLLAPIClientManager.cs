@@ -81,7 +81,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
                 await sw.WriteLineAsync("param1=" + fn + ";param2=" + toBytesString(hllapiShortName) + ";param3=" + param3 + ";param4=" + param4);
 
-                stream.WaitForPipeDrain();
+                if (OperatingSystem.IsWindows()) stream.WaitForPipeDrain();
 
                 queryResponse = await reader.ReadLineAsync();
             }
@@ -129,7 +129,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
                         await sw.WriteLineAsync("param1=" + fn + ";param2=" + toBytesString(hllapiShortName) + ";param3=" + param3 + ";param4=" + param4);
 
-                        stream.WaitForPipeDrain();
+                        if (OperatingSystem.IsWindows()) stream.WaitForPipeDrain();
 
                         string s = await reader.ReadLineAsync();
                         queryResponse += s;
@@ -236,7 +236,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
             StreamWriter writer = new StreamWriter(clientStream);
             writer.AutoFlush = true;
             await writer.WriteLineAsync("param1=command;param2=" + STRUCTCONVERSION.EncodeString(strCmd) + ";param3=" + strParam);
-            clientStream.WaitForPipeDrain();
+            if (OperatingSystem.IsWindows()) clientStream.WaitForPipeDrain();
 
             if(strCmd.StartsWith("Get", StringComparison.CurrentCultureIgnoreCase)) {
                 StreamReader reader = new StreamReader(clientStream);

@@ -17,7 +17,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
         private static async Task<String> request(NamedPipeClientStream clientStream, String strCmd, String strParam)
         {
             String strResp = await HLLAPIClientManager.SendRequest2Pipe(clientStream, strCmd, strParam);
-            if (strCmd.StartsWith("Get") || !clientStream.IsConnected)
+            if (strCmd.StartsWith("Get", StringComparison.CurrentCultureIgnoreCase) || !clientStream.IsConnected)
             {
                 return strResp;
             }

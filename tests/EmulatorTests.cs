@@ -68,6 +68,15 @@ namespace Quaberix.DALNOLIN.HLLAPI.Tests
             return Encoding.Unicode.GetString(data, 0, len);
         }
 
+        /// <summary>func13: the OIA line</summary>
+        protected String copyOIA()
+        {
+            byte[] data = new byte[200];
+            UInt16 len = 0, pos = 0;
+            Assert.Equal(0, m_hllapi.func13(ref m_fn, data, ref len, ref pos));
+            return Encoding.Unicode.GetString(data, 0, len);
+        }
+
         /// <summary>func34: the field at uPos into a buffer of iLen bytes</summary>
         protected String copyField(UInt16 uPos, int iLen, out UInt16 rc)
         {

@@ -88,10 +88,7 @@ namespace Quaberix.DALNOLIN.HLLAPI.Tests
             Assert.Equal((UInt16)HLLAPI_RETURN_CODE.NOTIFICATION_NOT_SET, call(m_hllapi.func24, "A", 0, out len));
 
             Assert.Equal(SUCCESS, connect(m_hllapi, 'A'));
-            byte[] oia = new byte[160];
-            UInt16 pos = 0;
-            Assert.Equal(SUCCESS, m_hllapi.func13(ref m_fn, oia, ref len, ref pos));
-            Assert.DoesNotContain("RESERVED", Encoding.Unicode.GetString(oia));
+            Assert.DoesNotContain("RESERVED", copyOIA());
             Assert.Equal(SUCCESS, call(m_hllapi.func40, "", USERID, out len));
             Assert.Equal(SUCCESS, call(m_hllapi.func3, "R#", 0, out len));
             Assert.Equal("R#", copyPS(USERID, 2));

@@ -137,14 +137,6 @@ namespace Quaberix.DALNOLIN.HLLAPI.Tests
             Assert.DoesNotContain("RESERVED", copyOIA());
         }
 
-        private String copyOIA()
-        {
-            byte[] data = new byte[200];
-            UInt16 len = 0, pos = 0;
-            Assert.Equal(SUCCESS, m_hllapi.func13(ref m_fn, data, ref len, ref pos));
-            return Encoding.Unicode.GetString(data, 0, len);
-        }
-
         [Fact]
         public void func13_CopiesTheOIALine()
         {

@@ -6,7 +6,6 @@ using System.IO;
 using System.IO.Pipes;
 using System.Linq;
 using System.Runtime.InteropServices;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Quaberix.DALNOLIN.HLLAPI;
@@ -50,8 +49,9 @@ namespace FlexEmulator
             emulator.serve("Flex-HLLAPI-Service_" + emulator.m_serviceId, emulator.answerService);
             foreach (Session session in emulator.m_sessions)
             {
-                emulator.serve(psPipe(session), line => session.Answer(field(line, 1, true), field(line, 2, false)));
-                emulator.serve(wsPipe(session), line => session.Answer(field(line, 1, true), field(line, 2, false)));
+                Func<String, String> answer = line => session.Answer(field(line, 1, true), field(line, 2, false));
+                emulator.serve(psPipe(session), answer);
+                emulator.serve(wsPipe(session), answer);
             }
             return emulator;
         }
@@ -92,7 +92,7 @@ namespace FlexEmulator
         {
             String[] parts = line.Split(';');
             String value = i < parts.Length ? parts[i].Substring(parts[i].IndexOf('=') + 1) : "";
-            return bHex ? Encoding.UTF8.GetString(STRUCTCONVERSION.string2Bytes(value)) : value;
+            return bHex ? Session.Decode(value) : value;
         }
 
         private void serve(String pipeName, Func<String, String> answer)
@@ -137,7 +137,7 @@ namespace FlexEmulator
                         }
                         catch (Exception)
                         {
-                            reply = "error=" + (int)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                            reply = Session.Error(HLLAPI_RETURN_CODE.ERROR_OCCURRED);
                         }
                         await writer.WriteLineAsync(reply);
                     }
@@ -177,7 +177,7 @@ namespace FlexEmulator
             }
             if (session == null)
             {
-                return (fn == "23" || fn == "24" || fn == "99") ? "error=" + (int)HLLAPI_RETURN_CODE.SESSION_NOT_EXIST : "Error";
+                return (fn == "23" || fn == "24" || fn == "99") ? Session.Error(HLLAPI_RETURN_CODE.SESSION_NOT_EXIST) : "Error";
             }
             lock (session)
             {
@@ -193,13 +193,13 @@ namespace FlexEmulator
                     case "23":
                         if (param3.Length != 1 || !"POB".Contains(param3))
                         {
-                            return "error=" + (int)HLLAPI_RETURN_CODE.INVALID_PARAMETER;
+                            return Session.Error(HLLAPI_RETURN_CODE.INVALID_PARAMETER);
                         }
                         session.Notify = param3[0];
                         session.PSUpdated = session.OIAUpdated = false;
                         return "0";
                     case "24":
-                        return session.Notify == 0 ? "error=" + (int)HLLAPI_RETURN_CODE.NOTIFICATION_NOT_SET : session.QueryUpdates().ToString();
+                        return session.Notify == 0 ? Session.Error(HLLAPI_RETURN_CODE.NOTIFICATION_NOT_SET) : session.QueryUpdates().ToString();
                     case "99":
                         return convert(session, param3, param4);
                     default:
@@ -211,7 +211,7 @@ namespace FlexEmulator
         /// <summary>P: 0-based position to 1-based row and column; R: row,column to the 0-based position</summary>
         private static String convert(Session session, String param3, String param4)
         {
-            String outside = "error=" + (int)HLLAPI_RETURN_CODE.POSITION_NOT_IN_FIELD;
+            String outside = Session.Error(HLLAPI_RETURN_CODE.POSITION_NOT_IN_FIELD);
             if (param3 == "P")
             {
                 int pos = int.Parse(param4);

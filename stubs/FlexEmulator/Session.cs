@@ -51,6 +51,18 @@ namespace FlexEmulator
             m_cy = (short)(Rows * 16);
         }
 
+        /// <summary>The reply error=rc</summary>
+        public static String Error(HLLAPI_RETURN_CODE rc)
+        {
+            return "error=" + (int)rc;
+        }
+
+        /// <summary>Text sent through STRUCTCONVERSION.EncodeString</summary>
+        public static String Decode(String strHex)
+        {
+            return Encoding.UTF8.GetString(STRUCTCONVERSION.string2Bytes(strHex));
+        }
+
         public int Size
         {
             get { return Rows * Columns; }
@@ -142,7 +154,7 @@ namespace FlexEmulator
         {
             if (InputInhibited != 0)
             {
-                return "error=" + INPUT_INHIBITED;
+                return Error((HLLAPI_RETURN_CODE)INPUT_INHIBITED);
             }
             for (int i = 0; i < keys.Length; i++)
             {
@@ -160,13 +172,13 @@ namespace FlexEmulator
                     }
                     else
                     {
-                        return "error=" + (int)HLLAPI_RETURN_CODE.INVALID_PARAMETER;
+                        return Error(HLLAPI_RETURN_CODE.INVALID_PARAMETER);
                     }
                     continue;
                 }
                 if (!isInput(m_cursor))
                 {
-                    return "error=" + INPUT_INHIBITED;
+                    return Error((HLLAPI_RETURN_CODE)INPUT_INHIBITED);
                 }
                 m_ps[m_cursor] = c;
                 m_cursor = (m_cursor + 1) % Size;
@@ -213,7 +225,7 @@ namespace FlexEmulator
             int f = fieldOf(pos);
             if (f < 0)
             {
-                return "error=" + (int)HLLAPI_RETURN_CODE.TARGET_NOT_FOUND;
+                return Error(HLLAPI_RETURN_CODE.TARGET_NOT_FOUND);
             }
             if (m_protected.Contains(m_fields[f]))
             {
@@ -288,11 +300,11 @@ namespace FlexEmulator
         {
             // param: hex text, hex text and position, length and position, or position
             String[] args = param.Split(',');
-            Func<String> text = () => Encoding.UTF8.GetString(STRUCTCONVERSION.string2Bytes(args[0]));
+            Func<String> text = () => Decode(args[0]);
             int pos;
             int.TryParse(args[args.Length - 1], out pos);
-            String outside = "error=" + (int)HLLAPI_RETURN_CODE.POSITION_NOT_IN_FIELD;
-            String notFound = "error=" + (int)HLLAPI_RETURN_CODE.TARGET_NOT_FOUND;
+            String outside = Error(HLLAPI_RETURN_CODE.POSITION_NOT_IN_FIELD);
+            String notFound = Error(HLLAPI_RETURN_CODE.TARGET_NOT_FOUND);
             lock (this)
             {
                 switch (command)
@@ -336,7 +348,7 @@ namespace FlexEmulator
                     case "QueryWindowStatus":
                         return windowStatus(STRUCTCONVERSION.string2Bytes(param));
                     default:
-                        return "error=" + (int)HLLAPI_RETURN_CODE.INVALID_PARAMETER;
+                        return Error(HLLAPI_RETURN_CODE.INVALID_PARAMETER);
                 }
             }
         }

@@ -371,7 +371,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                     bool found = false;
 
 
-                    for (int i = 0; i < MAX_KEY_LEN; i++)
+                    for (int i = 0; i < MAX_KEY_LEN && i < param2.Length; i++)
                     {
                         if (param2[i] == m_ssp.cEot)
                         {
@@ -856,10 +856,14 @@ namespace Quaberix.DALNOLIN.HLLAPI
                     else if (j > 0)
                     {
                         ch[j] = 0;
-                        rc = SetParameters(ch, j);
-                        if (rc == 0)
+                        UInt16 rcParam = SetParameters(ch, j);
+                        if (rcParam == 0)
                         {
                             cnt++;
+                        }
+                        else
+                        {
+                            rc = rcParam;
                         }
                         j = 0;
                         i++;
@@ -1183,7 +1187,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
             }
 
             param4 = rc;
-            return 0;
+            return rc;
         }
 
         private int processResponse_func10(String strResponse, byte[] param2)
@@ -1422,7 +1426,8 @@ namespace Quaberix.DALNOLIN.HLLAPI
             catch (Exception e)
             {
                 rc = (UInt16)HLLAPI_RETURN_CODE.INVALID_PARAMETER;
-
+                param4 = rc;
+                return rc;
             }
 
             if ((char)tmpPWS.ShortName == (char)0)
@@ -1604,32 +1609,38 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
             if (this.IsPSConnected)
             {
-                int iFlag = getInputinhibited(m_psClient.ClientPipeStream);
-                if (iFlag < 0)
+                try
                 {
-                    //The session has failed to respond within the configurable timeout value.
-                    rc = (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
-                }
-                else
-                {
-                    int iSystemStatus = func_CheckOIASTATUS(iFlag);
-                    if (iSystemStatus == (UInt16)HLLAPI_RETURN_CODE.OIA_NOT_AVAILABLE)
+                    int iFlag = getInputinhibited(m_psClient.ClientPipeStream);
+                    if (iFlag < 0)
                     {
+                        //The session has failed to respond within the configurable timeout value.
                         rc = (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
                     }
                     else
                     {
-                        Task<String> task1 = Task.Run<String>(async () =>
-                         await m_functionHelper.CopyOIA(m_psClient.ClientPipeStream));
+                        int iSystemStatus = func_CheckOIASTATUS(iFlag);
+                        if (iSystemStatus == (UInt16)HLLAPI_RETURN_CODE.OIA_NOT_AVAILABLE)
+                        {
+                            rc = (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                        }
+                        else
+                        {
+                            Task<String> task1 = Task.Run<String>(async () =>
+                             await m_functionHelper.CopyOIA(m_psClient.ClientPipeStream));
 
-                        String strRespFromPS = task1.Result;
-                        byte[] tmpData = Encoding.Unicode.GetBytes(strRespFromPS);
-                        param3 = (UInt16)tmpData.GetLength(0);
-                        tmpData.CopyTo(param2, 0);
-                        rc = (UInt16)iSystemStatus;
+                            String strRespFromPS = task1.Result;
+                            byte[] tmpData = Encoding.Unicode.GetBytes(strRespFromPS);
+                            param3 = (UInt16)tmpData.GetLength(0);
+                            tmpData.CopyTo(param2, 0);
+                            rc = (UInt16)iSystemStatus;
+                        }
                     }
                 }
-
+                catch (Exception e)
+                {
+                    rc = (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                }
             }
             else
             {
@@ -1897,7 +1908,8 @@ namespace Quaberix.DALNOLIN.HLLAPI
                 string strRespFromPS = task1.Result;
                 if (strRespFromPS.ToUpper() == cstr_Error.ToUpper())
                 {
-                    return (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                    param4 = (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                    return param4;
                 }
 
             }
@@ -1958,7 +1970,8 @@ namespace Quaberix.DALNOLIN.HLLAPI
                     string strRespFromPS = task1.Result;
                     if (strRespFromPS.ToUpper() == cstr_Error.ToUpper())
                     {
-                        return (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                        param4 = (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                        return param4;
                     }
 
 
@@ -1966,7 +1979,8 @@ namespace Quaberix.DALNOLIN.HLLAPI
                     {
                         if (!processResponse_func22(strRespFromPS, param2))
                         {
-                            return (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                            param4 = (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
+                            return param4;
                         }
                     }
 

@@ -76,6 +76,8 @@ namespace Quaberix.DALNOLIN.HLLAPI
                 }
                 else
                 {
+                    await m_service.disconnectClientPipe();
+                    m_service = null;
                     return string.Empty;
                 }
 
@@ -124,6 +126,8 @@ namespace Quaberix.DALNOLIN.HLLAPI
                         }
                         else
                         {
+                            await m_service.disconnectClientPipe();
+                            m_service = null;
                             return string.Empty;
                         }
 

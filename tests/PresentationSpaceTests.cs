@@ -74,6 +74,7 @@ namespace Quaberix.DALNOLIN.HLLAPI.Tests
             Assert.Equal("AB", copyPS(USERID, 2));
             Assert.Equal(SUCCESS, call(m_hllapi.func7, "", 0, out len));
             Assert.Equal(USERID + 2, len);
+            Assert.Equal((UInt16)HLLAPI_RETURN_CODE.INVALID_PARAMETER, call(m_hllapi.func3, "CD", 0, out len));
         }
 
         [Fact]
@@ -143,6 +144,10 @@ namespace Quaberix.DALNOLIN.HLLAPI.Tests
             String oia = copyOIA();
             Assert.Equal(80, oia.Length);
             Assert.StartsWith("4A SESSIONA READY", oia);
+
+            byte[] data = new byte[80];
+            UInt16 len = 0, pos = 0;
+            Assert.Equal((UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED, m_hllapi.func13(ref m_fn, data, ref len, ref pos));
         }
 
         [Fact]

@@ -38,6 +38,8 @@ namespace Quaberix.DALNOLIN.HLLAPI.Tests
             UInt16 uCount;
             Assert.Equal(2, setParameters("NWAIT,NOSUCH", out uCount));
             Assert.Equal(1, uCount);
+            Assert.Equal(2, setParameters("NOSUCH,NWAIT", out uCount));
+            Assert.Equal(1, uCount);
             Assert.Equal(2, setParameters("EOT=##", out uCount));
             Assert.Equal(0, uCount);
             Assert.Equal(2, setParameters("", out uCount));

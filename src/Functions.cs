@@ -27,7 +27,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
         const string cstr_Error_from_Server = "error=";
         const string strDataSeperator = "\\r\\n";
         const string strAttriSeperator = ";";
-        const string strAttri_ShowName = "SN";
+        const string strAttri_ShortName = "SN";
         const string strAttri_LongName = "LN";
         const string strAttriParas_Presentation = "ST";
         const string strAttriParas_Size = "SZ";
@@ -78,7 +78,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
         UInt16 uNotifyUpdateType = 0;
 
         System.Collections.Generic.List<byte[]>
-           m_lstHostNotificatoin = new List<byte[]>();
+           m_lstHostNotification = new List<byte[]>();
 
         #endregion
 
@@ -225,7 +225,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
             try
             {
-                PipeClient pipeClient = m_hllapiClientManager.getEixsting("PS", cShortName.ToString());
+                PipeClient pipeClient = m_hllapiClientManager.getExisting("PS", cShortName.ToString());
                 if (pipeClient != null && pipeClient.IsConnected)
                 {
                     rc = (UInt16)HLLAPI_RETURN_CODE.SESSION_IN_USE;
@@ -1216,7 +1216,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                             string[] attriParas = attributes[p].Split(new char[] { '=' });
 
 
-                            if (attriParas[0].StartsWith(strAttri_ShowName, StringComparison.CurrentCultureIgnoreCase)
+                            if (attriParas[0].StartsWith(strAttri_ShortName, StringComparison.CurrentCultureIgnoreCase)
                                  && attriParas.Length != 0 && !String.IsNullOrEmpty(attriParas[1]))
                             {
                                 char[] tmpChar = attriParas[1].ToCharArray();
@@ -1298,7 +1298,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
             try
             {
-                wsClient = m_hllapiClientManager.getEixsting("WS", cShortName.ToString());
+                wsClient = m_hllapiClientManager.getExisting("WS", cShortName.ToString());
                 if (wsClient != null && wsClient.IsConnected)
                 {
                     rc = (UInt16)HLLAPI_RETURN_CODE.SESSION_IN_USE;
@@ -1374,7 +1374,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
             Char cShortName = Convert.ToChar(param2[0]);
             PipeClient wsClient = null;
 
-            wsClient = m_hllapiClientManager.getEixsting("WS", cShortName.ToString());
+            wsClient = m_hllapiClientManager.getExisting("WS", cShortName.ToString());
             if (wsClient != null)
             {
                 try
@@ -1436,7 +1436,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
             }
             else
             {
-                wsClient = m_hllapiClientManager.getEixsting("WS", ((char)tmpPWS.ShortName).ToString());
+                wsClient = m_hllapiClientManager.getExisting("WS", ((char)tmpPWS.ShortName).ToString());
 
                 if (wsClient == null || !wsClient.IsConnected)
                 {
@@ -1900,7 +1900,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
             try
             {
                 m_hllapiClientManager.closeAll();
-                m_lstHostNotificatoin.Clear();
+                m_lstHostNotification.Clear();
 
 
                 Task<String> task1 = Task.Run<String>(async () =>
@@ -1952,19 +1952,19 @@ namespace Quaberix.DALNOLIN.HLLAPI
             {
                 try
                 {
-                    string strShowName = "";
+                    string strShortName = "";
                     if (param2[0] > 0)
                     {
                         Char cShortName = Convert.ToChar(param2[0]);
-                        strShowName = cShortName.ToString();
+                        strShortName = cShortName.ToString();
                     }
                     else if (this.IsPSConnected)
                     {
-                        strShowName = m_psClient.HLLAPIShortName;
+                        strShortName = m_psClient.HLLAPIShortName;
                     }
 
                     Task<string> task1 = Task.Run<string>(async () =>
-                         await m_hllapiClientManager.QueryPipeServer(CMD_SESSION_STATUS, strShowName, "", ""));
+                         await m_hllapiClientManager.QueryPipeServer(CMD_SESSION_STATUS, strShortName, "", ""));
 
 
                     string strRespFromPS = task1.Result;
@@ -2018,7 +2018,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                         {
                             string[] paras = attributes[p].Split(new char[] { '=' });
 
-                            if (paras[0].StartsWith(strAttri_ShowName, StringComparison.CurrentCultureIgnoreCase)
+                            if (paras[0].StartsWith(strAttri_ShortName, StringComparison.CurrentCultureIgnoreCase)
                                  && paras.Length != 0 && !String.IsNullOrEmpty(paras[1]))
                             {
                                 char[] tmpChar = paras[1].ToCharArray();
@@ -2188,7 +2188,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                 Byte[] bytes = new byte[param2.Length];
                 param2.CopyTo(bytes, 0);
                 bool find = false;
-                foreach (Byte[] item in m_lstHostNotificatoin)
+                foreach (Byte[] item in m_lstHostNotification)
                 {
                     if (item[0] == bytes[0])
                     {
@@ -2200,7 +2200,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
                 if (!find)
                 {
-                    m_lstHostNotificatoin.Add(bytes);
+                    m_lstHostNotification.Add(bytes);
                 }
 
             }
@@ -2248,16 +2248,16 @@ namespace Quaberix.DALNOLIN.HLLAPI
             bool bFound = false;
 
             //delete item from Hostnotification list
-            for (int i = m_lstHostNotificatoin.Count - 1; i >= 0; i--)
+            for (int i = m_lstHostNotification.Count - 1; i >= 0; i--)
             {
 
-                Byte[] data = m_lstHostNotificatoin[i];
+                Byte[] data = m_lstHostNotification[i];
                 Char cShortNamestr = Convert.ToChar(data[0]);
                 string tmpShortName = cShortNamestr.ToString();
                 if (tmpShortName == strShortName)
                 {
                     bFound = true;
-                    m_lstHostNotificatoin.Remove(data);
+                    m_lstHostNotification.Remove(data);
                     break;
                 }
             }
@@ -2311,7 +2311,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
             bool bFound = false;
             //check if host notification in our repository
-            foreach (Byte[] data in m_lstHostNotificatoin)
+            foreach (Byte[] data in m_lstHostNotification)
             {
 
                 Char cShortNamestr = Convert.ToChar(data[0]);

@@ -16,7 +16,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
         ///  Query names of the pipe server
         /// </summary>
         /// <param name="sType">PS, WS, FT, F99, FSS</param>
-        /// <param name="hllapiShortname"></param>
+        /// <param name="hllapiShortName"></param>
         /// <param name="param3"></param>
         /// <param name="param4"></param>
         /// <returns></returns>
@@ -190,7 +190,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
             }
         }
 
-        public PipeClient getEixsting(string sType, string hllapiShortName)
+        public PipeClient getExisting(string sType, string hllapiShortName)
         {
             foreach (PipeClient client in m_pipeClients)
             {

@@ -458,7 +458,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                         iTimeout = 1800;
                         break;
                     case (UInt32)CONSTELLATION_WAITPARAM.CONSTELLATION_NWAIT_VALUES:
-                        iTimeout = (UInt32)0;
+                        iTimeout = 0;
                         break;
                     case (UInt32)CONSTELLATION_WAITPARAM.CONSTELLATION_TWAIT_VALUES:
                         iTimeout = 60;
@@ -508,7 +508,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                 if (!String.IsNullOrEmpty(strRespFromPS))
                 {
                     int iRespFlag = int.Parse(strRespFromPS);
-                    rc = (UInt32)func_CheckOIASTATUS(iRespFlag);
+                    rc = func_CheckOIASTATUS(iRespFlag);
                 }
             }
             catch (Exception e)
@@ -783,7 +783,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                             int iFlag = getInputinhibited(m_psClient.ClientPipeStream);
                             if (iFlag >= 0)
                             {
-                                rc = (UInt16)func_CheckOIASTATUS(iFlag);
+                                rc = func_CheckOIASTATUS(iFlag);
                             }
                         }
                     }
@@ -1096,49 +1096,49 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
                                 case '1':
                                 case '0':
-                                    m_ssp.wTimeout = (UInt16)30;
+                                    m_ssp.wTimeout = 30;
                                     break;
                                 case '2':
-                                    m_ssp.wTimeout = (UInt16)60;
+                                    m_ssp.wTimeout = 60;
                                     break;
                                 case '3':
-                                    m_ssp.wTimeout = (UInt16)90;
+                                    m_ssp.wTimeout = 90;
                                     break;
                                 case '4':
-                                    m_ssp.wTimeout = (UInt16)120;
+                                    m_ssp.wTimeout = 120;
                                     break;
                                 case '5':
-                                    m_ssp.wTimeout = (UInt16)150;
+                                    m_ssp.wTimeout = 150;
                                     break;
                                 case '6':
-                                    m_ssp.wTimeout = (UInt16)180;
+                                    m_ssp.wTimeout = 180;
                                     break;
                                 case '7':
-                                    m_ssp.wTimeout = (UInt16)210;
+                                    m_ssp.wTimeout = 210;
                                     break;
                                 case '8':
-                                    m_ssp.wTimeout = (UInt16)240;
+                                    m_ssp.wTimeout = 240;
                                     break;
                                 case '9':
-                                    m_ssp.wTimeout = (UInt16)270;
+                                    m_ssp.wTimeout = 270;
                                     break;
                                 case 'J':
-                                    m_ssp.wTimeout = (UInt16)300;
+                                    m_ssp.wTimeout = 300;
                                     break;
                                 case 'K':
-                                    m_ssp.wTimeout = (UInt16)330;
+                                    m_ssp.wTimeout = 330;
                                     break;
                                 case 'L':
-                                    m_ssp.wTimeout = (UInt16)360;
+                                    m_ssp.wTimeout = 360;
                                     break;
                                 case 'M':
-                                    m_ssp.wTimeout = (UInt16)390;
+                                    m_ssp.wTimeout = 390;
                                     break;
                                 case 'N':
-                                    m_ssp.wTimeout = (UInt16)420;
+                                    m_ssp.wTimeout = 420;
                                     break;
                                 default:
-                                    m_ssp.wTimeout = (UInt16)0;
+                                    m_ssp.wTimeout = 0;
                                     break;
 
 
@@ -1430,13 +1430,13 @@ namespace Quaberix.DALNOLIN.HLLAPI
                 return rc;
             }
 
-            if ((char)tmpPWS.ShortName == (char)0)
+            if (tmpPWS.ShortName == (char)0)
             {
                 rc = (UInt16)HLLAPI_RETURN_CODE.SESSION_NOT_EXIST;
             }
             else
             {
-                wsClient = m_hllapiClientManager.getExisting("WS", ((char)tmpPWS.ShortName).ToString());
+                wsClient = m_hllapiClientManager.getExisting("WS", tmpPWS.ShortName.ToString());
 
                 if (wsClient == null || !wsClient.IsConnected)
                 {
@@ -1447,7 +1447,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
 
             if (rc != (UInt16)HLLAPI_RETURN_CODE.SUCCESS)
             {
-                param4 = (UInt16)rc;
+                param4 = rc;
                 return rc;
             }
 
@@ -1473,7 +1473,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                 rc = (UInt16)HLLAPI_RETURN_CODE.ERROR_OCCURRED;
             }
 
-            param4 = (UInt16)rc;
+            param4 = rc;
             return rc;
         }
 
@@ -1823,11 +1823,11 @@ namespace Quaberix.DALNOLIN.HLLAPI
             byte[] sampleData = Encoding.ASCII.GetBytes("123456789   US0001");
             sampleData.CopyTo(param2, 0);
 
-            param2[18] = (Byte)0;
+            param2[18] = 0;
 
             for (int i = 19; i < 35; i++)
             {
-                param2[i] = (Byte)0;
+                param2[i] = 0;
             }
 
             return 0;
@@ -3131,7 +3131,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                     UInt16 tmpRc = getReturnCode(strRespFromPS);
                     if (tmpRc > 0)
                     {
-                        return (UInt16)tmpRc;
+                        return tmpRc;
                     }
                 }
                 if (!String.IsNullOrEmpty(strRespFromPS))
@@ -3188,7 +3188,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
                     UInt16 tmpRc = getReturnCode(strRespFromPS);
                     if (tmpRc > 0)
                     {
-                        return (UInt16)tmpRc;
+                        return tmpRc;
                     }
                 }
 

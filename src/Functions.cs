@@ -3209,7 +3209,7 @@ namespace Quaberix.DALNOLIN.HLLAPI
             return 0;
 
         }
-        #region virable
+        #region variables
 
         static string[] ParamStr = new string[(int)SSP_PARAM.MAX_SSP_STR] {
 			/* 
